@@ -34,6 +34,7 @@ public class GameController : MonoBehaviour {
 
     private void Awake()
     {
+        playerTurn = 0;
         setTurnIndicatorColor();
         setNumberOfPlayers();
         selectSound = Resources.Load<AudioClip>("Select11");

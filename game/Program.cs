@@ -66,12 +66,13 @@ public static class Program
     private static void Click(string name)
     {
         GameObject obj = Engine.objects.Find(o => o.name == name && o.activeInHierarchy && o.GetComponent<Button>() != null);
-        if (obj == null || !obj.GetComponent<Button>().interactable)
+        Button button = obj == null ? null : obj.GetComponent<Button>();
+        if (button == null || !button.interactable)
         {
             Console.WriteLine("no button to press: " + name);
             return;
         }
-        obj.GetComponent<Button>().onClick.Invoke();
+        button.onClick.Invoke();
     }
 
     /// <summary>
@@ -99,13 +100,13 @@ public static class Program
         StringBuilder screen = new StringBuilder("[" + Engine.scenes[Engine.loaded] + "]\n");
         foreach (GameObject obj in Engine.objects)
         {
-            Button button = obj.GetComponent<Button>();
-            Text text = obj.GetComponent<Text>();
-            Image image = obj.GetComponent<Image>();
             if (!obj.activeInHierarchy)
             {
                 continue;
             }
+            Button button = obj.GetComponent<Button>();
+            Text text = obj.GetComponent<Text>();
+            Image image = obj.GetComponent<Image>();
             if (button != null)
             {
                 screen.Append("button " + obj.name + (button.interactable ? "" : " (can't press)") + (button.image.color == Color.white ? "" : " " + Name(button.image.color)) + "\n");

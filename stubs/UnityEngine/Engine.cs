@@ -37,8 +37,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for what became active, Update on every active behaviour, then the
-        /// level that LoadLevel asked for.
+        /// One frame: Awake and Start for what became active, Update on every active behaviour,
+        /// then the level that LoadLevel asked for.
         /// </summary>
         public static void Frame()
         {

@@ -675,7 +675,7 @@ public class HexGrid : MonoBehaviour
                 {
                     if (cell.neighbors[i] == null)
                     {
-                        cell.neighbors.RemoveAt(i);
+                        cell.neighbors.RemoveAt(i--);
                     }
                 }
             }

@@ -119,7 +119,6 @@ public class MenuHandlerScript : MonoBehaviour {
 		}
 		else
 		{
-			AudioSource.PlayClipAtPoint(select, this.transform.position);
 			PlayerPrefs.SetInt ("SoundEnabled",1);
 			SoundsButton.image.color = Color.white;
 		}

@@ -11,10 +11,14 @@ public class RuleTests
     private HexGrid grid;
     private HexCell[] cells;
 
-    private void Load(int players)
+    private void Load(int players, int[] disabled = null)
     {
         PlayerPrefs.SetInt("NumberOfPlayers", players);
         Program.Start();
+        if (disabled != null)
+        {
+            Engine.build = index => { Scenes.Build(index); Engine.Find<HexGrid>().disabledCells = disabled; };
+        }
         Engine.Load(1);
         grid = Engine.Find<HexGrid>();
         cells = Engine.objects.Select(o => o.GetComponent<HexCell>()).Where(c => c != null).ToArray();
@@ -69,10 +73,15 @@ public class RuleTests
         }
     }
 
-    [Fact]
-    public void NeighboursAreTheEnabledCellsOneStepAwayAlsoAtTheEdges()
+    /// <summary>
+    /// With 40 disabled too, the last cell's list holds two nulls in a row.
+    /// </summary>
+    [Theory]
+    [InlineData(new[] { 14, 15, 26, 27 })]
+    [InlineData(new[] { 14, 15, 26, 27, 40 })]
+    public void NeighboursAreTheEnabledCellsOneStepAwayAlsoAtTheEdges(int[] disabled)
     {
-        Load(2);
+        Load(2, disabled);
         for (int i = 0; i < cells.Length; i++)
         {
             if (grid.disabledCells.Contains(i))
